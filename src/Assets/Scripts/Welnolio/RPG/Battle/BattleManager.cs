@@ -86,6 +86,12 @@ public class BattleManager : MonoBehaviour
 
         if (someoneWon && !popUpShown)
         {
+            for (int i = 0; i < enemyTroops.Count; i++)
+            {
+                enemyTroops[i].GetComponent<Troop>().StopAttacking();
+            }
+            battleTimer.StopTimer();
+
             EventPopup ep = PopUpSystem.MyInstance.GetPopUp("EndBattlePopUp") as EventPopup;
             popUpShown = true;
             ep.StartPopUp(

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "New Character Profile", menuName = "Character Profile")]
+public class CharacterProfile : ScriptableObject
+{
+    public string myName;
+    public Sprite battlePortrait;
+}
