@@ -191,7 +191,7 @@ public static class BattleScene
     }
 
     // Adds a component with its serialized fields set, as the scene file would
-    public static T Add<T>(GameObject gameObject, params object[] fields) where T : Component, new()
+    private static T Add<T>(GameObject gameObject, params object[] fields) where T : Component, new()
     {
         T component = gameObject.AddComponent<T>();
         for (int i = 0; i < fields.Length; i += 2)
