@@ -196,12 +196,12 @@ public static class BattleScene
         T component = gameObject.AddComponent<T>();
         for (int i = 0; i < fields.Length; i += 2)
         {
-            Type type = component.GetType();
-            while (type.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+            FieldInfo field = null;
+            for (Type type = component.GetType(); field == null; type = type.BaseType)
             {
-                type = type.BaseType;
+                field = type.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             }
-            type.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, fields[i + 1]);
+            field.SetValue(component, fields[i + 1]);
         }
         return component;
     }
