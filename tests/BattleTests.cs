@@ -147,8 +147,12 @@ public class BattleTests
     [Fact]
     public void LossStopsTroopsAndTimer()
     {
+        // Both troops hit in the frame where the last companion falls
+        orc.GetComponent<AttackManager>().attackRate = 3;
         aria.GetComponent<HealthManager>().Damage(1000);
-        bruno.GetComponent<HealthManager>().Damage(1000);
+        bruno.GetComponent<HealthManager>().Damage(125);
+        BattleScene.Wait(3.1f);
+        Assert.False(bruno.GetComponent<HealthManager>().IsAlive);
         BattleScene.Wait(0.1f);
         Transform attackBar = goblin.MyAttackBar.transform.Find("Bar");
         float fill = attackBar.localScale.x;

@@ -41,7 +41,7 @@ public class AttackBar : Bar
             attackCountdown -= Time.deltaTime;
             bar.localScale = new Vector3(attackCountdown / attackRate, 1f, 1f);
 
-            if (attackCountdown <= 0)
+            if (attackCountdown <= 0 && !BattleManager.MyInstance.someoneWon)
             {
                 Attack(BattleManager.MyInstance.GetCompanionBasedOnPercentage());
                 attackCountdown = attackRate;
