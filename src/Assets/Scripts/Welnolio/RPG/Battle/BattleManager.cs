@@ -143,13 +143,12 @@ public class BattleManager : MonoBehaviour
             Formation formation = FormationManager.MyInstance.GetPlayerFormation();
             c.Setup(true, i == 0, formation.spots[i], c.profile.myName);
             c.gameObject.GetComponent<HealthManager>().SetOnDeathAction(() => {
-                Companion comp = c;
                 if (playerCompanions.Peek().GetComponent<Companion>().profile.myName == c.profile.myName)
                 {
                     SelectNextCompanion();
                 }
 
-                playerCompanions.Remove(comp.gameObject);
+                playerCompanions.Remove(c.gameObject);
             });
 
             //Add to UI
@@ -189,13 +188,13 @@ public class BattleManager : MonoBehaviour
 
     void UpdatePartyUI(GameObject comp, bool selectorEnabled)
     {
-        Companion profile = comp.GetComponent<Companion>();
-        HealthManager healthS = profile.GetComponent<HealthManager>();
-        OverdriveManager od = profile.GetComponent<OverdriveManager>();
+        Companion companion = comp.GetComponent<Companion>();
+        HealthManager healthS = companion.GetComponent<HealthManager>();
+        OverdriveManager od = companion.GetComponent<OverdriveManager>();
 
-        profile.partyUI.GetComponent<PartyUI>().SetComponents(
-            profile.name,
-            profile.profile.battlePortrait,
+        companion.partyUI.GetComponent<PartyUI>().SetComponents(
+            companion.name,
+            companion.profile.battlePortrait,
             selectorEnabled,
             healthS,
             od
@@ -208,15 +207,15 @@ public class BattleManager : MonoBehaviour
     }
     void UpdateStatsUI(GameObject comp)
     {
-        Companion profile = comp.GetComponent<Companion>();
-        AttackManager attackS = profile.GetComponent<AttackManager>();
-        DefenseManager defenseS = profile.GetComponent<DefenseManager>();
-        StaminaManager stamS = profile.GetComponent<StaminaManager>();
-        StrengthManager strS = profile.GetComponent<StrengthManager>();
-        AgiltyManager agS = profile.GetComponent<AgiltyManager>();
+        Companion companion = comp.GetComponent<Companion>();
+        AttackManager attackS = companion.GetComponent<AttackManager>();
+        DefenseManager defenseS = companion.GetComponent<DefenseManager>();
+        StaminaManager stamS = companion.GetComponent<StaminaManager>();
+        StrengthManager strS = companion.GetComponent<StrengthManager>();
+        AgiltyManager agS = companion.GetComponent<AgiltyManager>();
 
         statsPanel.UpdateComponents(
-            profile.profile.battlePortrait,
+            companion.profile.battlePortrait,
             attackS.MyCurrentAttack,
             defenseS.MyDefense,
             stamS.MyStamina,
