@@ -120,7 +120,7 @@ public class HealthManager : MonoBehaviour
                 defensePercentage = 0.8f;
             }
 
-            MyCurrentHealth = MyCurrentHealth - (int)Mathf.Ceil((dmg * (1 - MyDefensePercentage)));
+            MyCurrentHealth = MyCurrentHealth - (int)Mathf.Ceil(dmg * (1 - MyDefensePercentage));
 
             if (MyCurrentHealth <= 0)
             {
@@ -171,7 +171,7 @@ public class HealthManager : MonoBehaviour
     }
     public float GetHealthPercent()
     {
-        return (float)currentHealth/(float)MyMaxHealth;
+        return (float)currentHealth/MyMaxHealth;
     }
 
     public void UpdateDefensePercent(int defense)
