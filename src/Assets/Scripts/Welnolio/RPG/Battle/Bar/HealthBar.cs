@@ -17,16 +17,16 @@ public class HealthBar : Bar
         this.healthManager = healthManager;
 
         bar = transform.Find("Bar");
-        healthManager.onHealthChanged += HealthSystem_OnHealthChanged;
+        healthManager.onHealthChanged += HealthManager_OnHealthChanged;
     }
 
-    private void HealthSystem_OnHealthChanged()
+    private void HealthManager_OnHealthChanged()
     {
         bar.localScale = new Vector3(healthManager.GetHealthPercent(), 1f, 1f);
     }
 
     private void OnDestroy()
     {
-        healthManager.onHealthChanged -= HealthSystem_OnHealthChanged;
+        healthManager.onHealthChanged -= HealthManager_OnHealthChanged;
     }
 }
