@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 // One scene at a time
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs, in the scenes that the example loads, then the rules they rest on
+// A battle as it is played, in the scenes that the example loads, then the rules it rests on
 public class BattleTests
 {
     private readonly Companion aria;
